@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class MainMenuAnimationScript : MonoBehaviour
+{
+
+    public GameObject img1;
+    public GameObject img2;
+    public GameObject img3;
+    public GameObject img4;
+
+    int currentImg;
+    // Use this for initialization
+    void Start()
+    {
+        Time.timeScale = 1;
+        currentImg = 1;
+        // Starts immediately and then cycles the four images every 6 seconds.
+        InvokeRepeating("playAnimation", 0f, 6f);
+    }
+
+    void playAnimation()
+    {
+        HideAll();
+
+        // Only one image is visible at a time. The counter wraps from 4 back to 1.
+        if (currentImg == 1)
+        {
+            img1.SetActive(true);
+        }
+        else if (currentImg == 2)
+        {
+            img2.SetActive(true);
+        }
+        else if (currentImg == 3)
+        {
+            img3.SetActive(true);
+        }
+        else if (currentImg == 4)
+        {
+            img4.SetActive(true);
+        }
+        currentImg++;
+        if (currentImg > 4)
+        {
+            currentImg = 1;
+        }
+
+    }
+
+    void HideAll()
+    {
+        img1.SetActive(false);
+        img2.SetActive(false);
+        img3.SetActive(false);
+        img4.SetActive(false);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

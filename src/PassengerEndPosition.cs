@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PassengerEndPosition : MonoBehaviour
+{
+    public PassengerEndPosition()
+    {
+    }
+
+    /// <summary>
+    /// Removes passengers reaching this point without counting them.
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        if ((other.gameObject.GetComponent("Collider") as Collider).tag.Equals("passengers"))
+        {
+            other.gameObject.SetActive(false);
+        }
+    }
+}

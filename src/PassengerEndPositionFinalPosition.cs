@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class PassengerEndPositionFinalPosition : MonoBehaviour
+{
+    public PassengerEndPositionFinalPosition()
+    {
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if ((other.gameObject.GetComponent("Collider") as Collider).tag.Equals("passengers"))
+        {
+            // Counts each passenger that arrives and then deactivates it, so it cannot be counted
+            // twice.
+            FinalPositionScript.PassengerCount += 1;
+            other.gameObject.SetActive(false);
+        }
+    }
+}
