@@ -43,9 +43,13 @@ static GameObject Find(string name) => GameObject.Find(name) ?? throw new Argume
 // What a UI button, event trigger or animation event does.
 static void Tap(string name, string method, object[] args)
 {
-    var target = Find(name).GetComponents<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetMethod(method) != null)
-        ?? throw new ArgumentException(name + " has no method " + method);
-    target.GetType().GetMethod(method).Invoke(target, args);
+    foreach (var script in Find(name).GetComponents<MonoBehaviour>())
+        if (script.GetType().GetMethod(method) is { } call)
+        {
+            call.Invoke(script, args);
+            return;
+        }
+    throw new ArgumentException(name + " has no method " + method);
 }
 
 static void Show()
