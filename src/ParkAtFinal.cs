@@ -8,7 +8,7 @@ public class ParkAtFinal : MonoBehaviour {
 		current = PlayerPrefs.GetInt("SelectedBus");
 
 		// Triggers on a collider tagged "Vehicle". The current value is read but unused.
-		if ((other.gameObject.GetComponent("Collider") as Collider).tag.Equals("Vehicle"))
+		if (other.tag.Equals("Vehicle"))
 		{			
 			print("Enter");			
 			FindObjectOfType<GameplayScript> ().ShowGameComplete();

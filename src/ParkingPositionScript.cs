@@ -60,7 +60,7 @@ public class ParkingPositionScript : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if ((other.gameObject.GetComponent("Collider") as Collider).tag.Equals("Player"))
+		if (other.tag.Equals("Player"))
 		{
             isInParkingPosition = true;
         }
@@ -68,7 +68,7 @@ public class ParkingPositionScript : MonoBehaviour {
     }
 	void OnTriggerExit(Collider other)
 	{
-		if ((other.gameObject.GetComponent("Collider") as Collider).tag.Equals("Player"))
+		if (other.tag.Equals("Player"))
 		{
             isInParkingPosition = false;
         }

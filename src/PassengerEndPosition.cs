@@ -11,7 +11,7 @@ public class PassengerEndPosition : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        if ((other.gameObject.GetComponent("Collider") as Collider).tag.Equals("passengers"))
+        if (other.tag.Equals("passengers"))
         {
             other.gameObject.SetActive(false);
         }

@@ -18,7 +18,7 @@ public class PassengerEndPositionFinalPosition : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if ((other.gameObject.GetComponent("Collider") as Collider).tag.Equals("passengers"))
+        if (other.tag.Equals("passengers"))
         {
             // Counts each passenger that arrives and then deactivates it, so it cannot be counted
             // twice.

@@ -37,7 +37,6 @@ namespace UnityEngine
         }
         public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 
         public static GameObject Find(string name) => Host.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
     }
