@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PassengerEndPosition : MonoBehaviour
 {
-    public PassengerEndPosition()
-    {
-    }
-
     /// <summary>
     /// Removes passengers reaching this point without counting them.
     /// </summary>

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class PassengerEndPositionFinalPosition : MonoBehaviour
 {
-    public PassengerEndPositionFinalPosition()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {
