@@ -7,7 +7,7 @@ using UnityEngine;
 public class ParkingPositionScript : MonoBehaviour {
 
 	bool isInParkingPosition;
-	bool isReadyTostartParking ;
+	bool isParkingActivated ;
 
     public GameObject fakeCamera;
     public GameObject MainCamera;
@@ -25,14 +25,14 @@ public class ParkingPositionScript : MonoBehaviour {
         routeObj = FindObjectOfType<RouteControlScript>();
         isPassengerIsInTheBus = false;
 		isInParkingPosition =false;
-		isReadyTostartParking = false;
+		isParkingActivated = false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-        // The isReadyTostartParking latch makes ActivateParking run only once, even if the player
+        // The isParkingActivated latch makes ActivateParking run only once, even if the player
         // leaves and re-enters.
-        if (isInParkingPosition && !isReadyTostartParking )
+        if (isInParkingPosition && !isParkingActivated )
 		{
 			ActivateParking ();
 		}
@@ -40,7 +40,7 @@ public class ParkingPositionScript : MonoBehaviour {
 	void ActivateParking()
 	{
         Debug.LogWarning("Current Truck" + currentTruck);
-		isReadyTostartParking = true;
+		isParkingActivated = true;
 		FindObjectOfType<IndicatorScript> ().enabled = true;
         FindObjectOfType<VehicleSelectedScript>().ActiveBus();
         FindObjectOfType<GameplayScript>().HideGameButtons();
